@@ -209,12 +209,12 @@ public class AddTorque: MonoBehaviour
         
 
         object engineSetValue = null;
-        // The player key is read when the car name differs from the stored player name; a car with
-        // the player's name reads its own "OpoTorque" key.
+        // An opponent's car, named other than the stored player name, reads its own "OpoTorque"
+        // key; the player's car reads the garage's engine level.
         if(car.name != humanPlayerName)
-            engineSetValue = PlayerPrefs.GetInt("PlayerSetEngine");
-        else
             engineSetValue = PlayerPrefs.GetInt("OpoTorque" + car.name);
+        else
+            engineSetValue = PlayerPrefs.GetInt("PlayerSetEngine");
 
         // Values outside 0 to 4 leave the multiplier unchanged from its previous value.
         if (RuntimeServices.EqualityOperator(engineSetValue, 0))
