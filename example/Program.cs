@@ -55,7 +55,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Six cars side by side at z 0, a camera that follows the player's car, and "Cube1".
+    /// Six cars side by side at z 0, a camera that follows the player's car, and "Cube1", which Jump
+    /// switches it to.
     /// </summary>
     public static void BuildRace()
     {
@@ -78,9 +79,9 @@ public static class Program
         GameObject camera = new GameObject("Camera");
         camera.transform.position = new Vector3(10, 5, -10);
         (camera.AddComponent(typeof(Follow)) as Follow).target = playerCar.transform;
-        camera.AddComponent(typeof(Switch));
+        Switch cameraSwitch = camera.AddComponent(typeof(Switch)) as Switch;
         camera.AddComponent(typeof(CameraFollow));
 
-        new GameObject("Cube1").AddComponent(typeof(Move1));
+        cameraSwitch.switchToTarget = new GameObject("Cube1").AddComponent(typeof(Move1)).transform;
     }
 }

@@ -61,6 +61,7 @@ public class AddTorque: MonoBehaviour
 
         showUI = 0;
         gas = 0;
+        breaks = 0;
     }
 
     public virtual void Awake()

@@ -8,13 +8,12 @@ public class Switch : MonoBehaviour
 
     public virtual void Update()
     {
-        // GetButton is true on every frame the key is held, so the lookup and assignment repeat
-        // while jump stays down.
+        // GetButton is true on every frame the key is held, so the assignment repeats while jump
+        // stays down.
         if(Input.GetButton("Jump"))
         {
-            // Looks up "Cube1" by name, not switchToTarget, and needs a Follow component on this
-            // same object.
-            Transform target = GameObject.Find("Cube1").transform; // Find the OBJECT NAME
+            // Needs a Follow component on this same object.
+            Transform target = switchToTarget;
 			(GetComponent(typeof(Follow)) as Follow).target = target;
         }
     }

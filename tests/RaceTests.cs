@@ -83,7 +83,7 @@ public class RaceTests
         Assert.All(wheels, wheel => Assert.Equal(0f, wheel.brakeTorque));
         Assert.True(car.rigidbody.velocity.z > 0);
 
-        Play.Type("GasStop", "BrakeStop");
+        Play.Type("GasStop");
         Assert.All(wheels, wheel => Assert.Equal(0f, wheel.motorTorque));
         Assert.Equal(80f, car.wheelColliderLeftRear.brakeTorque);
         Assert.Equal(0f, car.wheelColliderLeft.brakeTorque);
@@ -93,6 +93,10 @@ public class RaceTests
         Play.Type("GasStop");
         Assert.Equal(350f, car.wheelColliderRightRear.brakeTorque);
         Assert.Equal(0f, car.wheelColliderLeft.motorTorque);
+
+        Play.Type("BrakeStop");
+        Assert.Equal(80f, car.wheelColliderRightRear.brakeTorque);
+        Assert.Equal(0f, car.wheelColliderRightRear.motorTorque);
     }
 
     [Fact]
@@ -112,5 +116,9 @@ public class RaceTests
         Engine.lines.Enqueue("Horizontal 1");
         Engine.Frame();
         Assert.Equal(x + 5 * 0.02f, cube.position.x, 5);
+
+        Play.Script<Switch>(GameObject.Find("Camera")).switchToTarget = Program.playerCar.transform;
+        Play.Type("Jump");
+        Assert.Equal(Program.playerCar.transform.position, follow.exposed);
     }
 }
