@@ -100,8 +100,6 @@ public class AddTorque: MonoBehaviour
     public virtual void Update()
     {
 
-        bool playing = true;
-
         car.rigidbody.centerOfMass = new Vector3(0, -0.2f, 0);
 
         
@@ -148,7 +146,7 @@ public class AddTorque: MonoBehaviour
         else if (RuntimeServices.EqualityOperator(breaks, 0) && RuntimeServices.EqualityOperator(gas, 0))
         {
 
-            if (car.audio.isPlaying == playing)
+            if (car.audio.isPlaying)
                 car.audio.Stop();
 
             // Setting brakeTorque here means the gas branch has to clear it again, which it does
@@ -164,7 +162,7 @@ public class AddTorque: MonoBehaviour
         }
         else if (RuntimeServices.EqualityOperator(breaks, 1))
         {
-            if (car.audio.isPlaying == playing)
+            if (car.audio.isPlaying)
                 car.audio.Stop();
 
             // Only the rear wheels brake, and the rear motor torque is left as it was.

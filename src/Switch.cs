@@ -13,8 +13,7 @@ public class Switch : MonoBehaviour
         if(Input.GetButton("Jump"))
         {
             // Needs a Follow component on this same object.
-            Transform target = switchToTarget;
-			(GetComponent(typeof(Follow)) as Follow).target = target;
+			(GetComponent(typeof(Follow)) as Follow).target = switchToTarget;
         }
     }
 
